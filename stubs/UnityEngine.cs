@@ -128,7 +128,7 @@ namespace UnityEngine {
 
 	// The host's part: lifecycle messages, frames of scaled time and inspector fields.
 	public static class Engine {
-		public const float FrameTime = 0.1f;
+		const float FrameTime = 0.1f;
 
 		public static void Send(object component, string message) =>
 			component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
